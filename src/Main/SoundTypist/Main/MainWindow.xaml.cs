@@ -10,6 +10,7 @@ using System.Collections.Generic;
 using Microsoft.Win32;
 using System.Runtime.InteropServices;
 using System.IO;
+using Keys = System.Windows.Forms.Keys;
 
 namespace WPFTypist
 {
@@ -160,7 +161,7 @@ namespace WPFTypist
 
                     if (currentAudioSetIndex == i)
                     {
-                        soundDropdown.SelectedIndex = currentAudioSetIndex;
+                        soundDropdown.SelectedIndex = count2;
                         soundSubmenu.Header = "Sound: " + item.title;
                     }
                 }
