@@ -8,7 +8,8 @@ namespace WPFTypist.Tests
 {
     public class AudioSetDBTests
     {
-        private static string jsonPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources", "AudioSets.json");
+        private static string resourcesDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources");
+        private static string jsonPath = Path.Combine(resourcesDir, "AudioSets.json");
 
         public AudioSetDBTests()
         {
@@ -27,7 +28,7 @@ namespace WPFTypist.Tests
                 Assert.NotEmpty(a.sounds);
                 foreach (string sound in a.sounds.Concat(a.keyOverrides.Values))
                 {
-                    Assert.True(File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources", "Sounds", sound)), sound);
+                    Assert.True(File.Exists(Path.Combine(resourcesDir, "Sounds", sound)), sound);
                 }
                 foreach (string progression in a.progressions)
                 {
