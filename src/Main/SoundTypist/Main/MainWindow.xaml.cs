@@ -149,19 +149,19 @@ namespace WPFTypist
                 {
                     dropdownAudioSetIndices.Add(i);
 
-                    int count2 = soundDropdown.Items.Count;
+                    int dropdownIndex = soundDropdown.Items.Count;
                     soundDropdown.Items.Add(item.title);
 
                     // Add sound menu item to context menu
                     MenuItem mi = new MenuItem();
                     mi.Header = item.title;
-                    mi.Name = "sound" + count2;
+                    mi.Name = "sound" + dropdownIndex;
                     mi.Click += soundContextMenuClicked;
                     soundSubmenu.Items.Add(mi);
 
                     if (currentAudioSetIndex == i)
                     {
-                        soundDropdown.SelectedIndex = count2;
+                        soundDropdown.SelectedIndex = dropdownIndex;
                         soundSubmenu.Header = "Sound: " + item.title;
                     }
                 }
@@ -195,10 +195,10 @@ namespace WPFTypist
             {
                 if (key == Keys.Return || key == Keys.Return)
                 {
-                    string key2 = audioSet.randomProgression;
-                    if (key2 != null && key2 != "" && AudioSetDB.nameMap.ContainsKey(key2))
+                    string progressionName = audioSet.randomProgression;
+                    if (progressionName != null && progressionName != "" && AudioSetDB.nameMap.ContainsKey(progressionName))
                     {
-                        AudioSet nextAudioSet = AudioSetDB.nameMap[key2];
+                        AudioSet nextAudioSet = AudioSetDB.nameMap[progressionName];
                         if (nextAudioSet != null && nextAudioSet != audioSet)
                         {
                             audioSet = nextAudioSet;
@@ -213,10 +213,10 @@ namespace WPFTypist
 
             if (audioSet.hasKeyOverrides)
             {
-                string soundName2 = audioSet.GetSoundForKey(key);
-                if (soundName2 != null && soundName2 != "")
+                string overrideSoundName = audioSet.GetSoundForKey(key);
+                if (overrideSoundName != null && overrideSoundName != "")
                 {
-                    soundName = soundName2;
+                    soundName = overrideSoundName;
                     pitch = 1;
                 }
             }
@@ -337,13 +337,13 @@ namespace WPFTypist
         {
             try
             {
-                ISound s = engine.Play2D("LOADED/" + soundName, false, false);
+                ISound sound = engine.Play2D("LOADED/" + soundName, false, false);
 
-                if (s != null)
+                if (sound != null)
                 {
-                    s.Volume = volume;
-                    s.PlaybackSpeed = pitch;
-                    s.Paused = false;
+                    sound.Volume = volume;
+                    sound.PlaybackSpeed = pitch;
+                    sound.Paused = false;
                 }
                 else
                 {
@@ -398,10 +398,10 @@ namespace WPFTypist
             // Load any progressions after we've identified non-circular progressions
             for (int i = 0; i < a.progressions.Length; i++)
             {
-                string key2 = a.progressions[i];
-                AudioSet nextA = AudioSetDB.nameMap[key2];
+                string progressionName = a.progressions[i];
+                AudioSet nextAudioSet = AudioSetDB.nameMap[progressionName];
 
-                RecursiveLoadAudioSetIntoEngine(nextA);
+                RecursiveLoadAudioSetIntoEngine(nextAudioSet);
             }
         }
 
