@@ -193,7 +193,7 @@ namespace WPFTypist
             // Progression logic
             if (audioSet.hasProgressions)
             {
-                if (key == Keys.Return || key == Keys.Return)
+                if (key == Keys.Return)
                 {
                     string progressionName = audioSet.randomProgression;
                     if (progressionName != null && progressionName != "" && AudioSetDB.nameMap.ContainsKey(progressionName))
