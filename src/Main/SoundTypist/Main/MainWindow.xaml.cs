@@ -24,7 +24,7 @@ namespace WPFTypist
         public const int HT_CAPTION = 0x2;
         [DllImport("user32.dll")]
         public static extern Int32 SendMessage(IntPtr hWnd, int Msg, int wParam, int lParam);
-        [DllImportAttribute("user32.dll")]
+        [DllImport("user32.dll")]
         public static extern bool ReleaseCapture();
 
         private Timer keepaliveTimer;
@@ -114,13 +114,12 @@ namespace WPFTypist
 
         private void ReadSoundIntoMemory(AudioSet readerAudioSet, string soundName)
         {
-            string filePath = (soundsPath + soundName);
+            string filePath = soundsPath + soundName;
             if (!memSoundCache.ContainsKey(soundName))
             {
                 try
                 {
-                    byte[] b = File.ReadAllBytes(filePath);
-                    memSoundCache.Add(soundName, b);
+                    memSoundCache.Add(soundName, File.ReadAllBytes(filePath));
                 }
                 catch (Exception e)
                 {
@@ -693,11 +692,6 @@ namespace WPFTypist
             }
 
             MenuItem mi = (MenuItem)sender;
-            if (!finishedInitializing)
-            {
-                return;
-            }
-
             switch (mi.Name)
             {
                 case "volume0":
