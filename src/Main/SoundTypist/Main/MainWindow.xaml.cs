@@ -133,7 +133,7 @@ namespace WPFTypist
             // AudioSet count
             int count = AudioSetDB.audioSets.Count;
 
-            // Just in case currentSoundIndex is out of range...
+            // Just in case currentAudioSetIndex is out of range...
             if (currentAudioSetIndex >= count)
             {
                 currentAudioSetIndex = 0;
